@@ -1,0 +1,174 @@
+using UnityEngine;
+using System.Collections;
+
+public class Submarine : MonoBehaviour {
+	
+	public float forceUp;
+	public float forceDown;
+	public GameObject propulsor;
+	public exAtlas atlas;
+	public int indexFrame;
+	
+	private bool explotado = false;
+	public float speedDestroy;
+	
+	[System.NonSerialized]
+	public static float depth = 0.0f;
+	[System.NonSerialized]
+	public static bool gameover = false;
+	
+	public float speedTime;
+	
+	[System.NonSerialized]
+	public static int stars = 0;
+	
+	//flags
+	 private bool flag;
+	 private bool flag2;
+	 
+	 //Powers
+	 public GameObject ExplosionObstacle;
+     public GameObject escudo;
+     public GameObject escudoExplosion;
+     [System.NonSerialized]
+     public static bool inmune = false;
+	
+	//sounds
+	public AudioClip sonarSound;
+	public AudioClip soundBurbuja;
+	public AudioClip explosionSound;
+	
+	public Transform DownYPos;
+	
+	/// <summary>
+	/// Holding the mouse or screen pushes the submarine down; letting go pushes it up.
+	/// </summary>
+	public void FixedUpdate () {
+		if(!explotado){
+				if(Input.GetMouseButton(0)){
+					rigidbody.AddForce(Vector3.up *-forceDown);
+					propulsor.particleEmitter.emit=true;
+					// flag makes the engine volume get set only when thrust starts, not on every
+					// physics step.
+					if(!flag){
+						propulsor.audio.volume=1;
+						flag=true;
+					}
+				}else{
+					rigidbody.AddForce(Vector3.up *forceUp);
+					propulsor.particleEmitter.emit=false;
+					propulsor.audio.volume=0;
+					flag=false;
+				}
+		}
+	}
+	
+	public void Update(){
+		if(explotado){
+			transform.Translate (0,Time.deltaTime * -speedDestroy,0); 
+			// flag2 lets the sinking wreck explode only once, when it drops below DownYPos.
+			if(transform.position.y < DownYPos.position.y && !flag2){
+				Instantiate(ExplosionObstacle, transform.position, transform.rotation );
+				
+				audio.PlayOneShot (explosionSound);
+				
+				flag2=true;
+			}
+		}
+		// Depth keeps rising even after the explosion, until the scene changes.
+		depth += Time.deltaTime * speedTime;
+		
+		// Tilt maps to sideways movement, and a negative Y acceleration moves the submarine right.
+		float inputAccel = -Input.acceleration.y*Time.deltaTime*20;
+		
+		// Clamps x to between -100 and -10; inside the range the tilt step is added twice per
+		// frame.
+		if (transform.position.x > -10){ 
+			Vector3 position = transform.position;
+			position.x = -10;
+			transform.position = position;
+		}else{
+			transform.position = transform.position + new Vector3(inputAccel,0,0);
+		}
+		if (transform.position.x < -100){ 
+			Vector3 position = transform.position;
+			position.x = -100;
+			transform.position = position;
+		}else{
+			transform.position = transform.position + new Vector3(inputAccel,0,0);
+		}
+	}
+	
+	public IEnumerator Explosion(){
+		exSprite expSprite;
+		expSprite = GetComponent(typeof(exSprite)) as exSprite;
+		expSprite.SetSprite( atlas, indexFrame, false );
+		
+		// Removing the collider and rigidbody stops more hits and stops FixedUpdate forces from
+		// acting.
+		Destroy(gameObject.collider);
+		Destroy(gameObject.rigidbody);
+		
+		explotado = true;
+			
+			// Game over comes 8 seconds after the blast, leaving time for the wreck to sink.
+			yield return new WaitForSeconds (8);
+			gameover = true;
+			propulsor.audio.volume=0;
+	}
+	
+	public void Star(){ 
+		stars ++;
+		
+		// A collectible is earned at each 100 star mark up to 500, and no more after that.
+		if ( stars == 100 || stars == 200 || stars == 300 || stars == 400 || stars == 500 ){
+			Collector.Add(1);
+		}
+	}
+	
+	public void Bomb(){
+		GameObject[] obstacles;
+		   
+		obstacles = GameObject.FindGameObjectsWithTag ("obstacle");
+		foreach ( GameObject ua in obstacles ) {
+		
+		// Every obstacle-tagged object in the scene explodes, not only the ones on screen.
+		Instantiate(ExplosionObstacle, ua.transform.position, ua.transform.rotation );
+		
+		Destroy(ua);
+		}
+	}
+	
+	/// <summary>
+	/// Shield lasts 10 seconds; its burst effect then shows for 2 seconds.
+	/// </summary>
+	public IEnumerator Soap(){
+		escudo.active = true;
+			inmune = true;
+	
+			yield return new WaitForSeconds (10);
+			
+			audio.PlayOneShot (soundBurbuja);
+			escudoExplosion.active = true;
+
+			escudo.active = false;
+
+			inmune = false;	
+			
+			yield return new WaitForSeconds (2);
+			
+			escudoExplosion.active = false;
+	}
+	
+	public void Sonar(){ 
+		audio.PlayOneShot(sonarSound); 
+	}
+
+	public void Main() {
+		// After 20 seconds the sonar pings every 20 seconds.
+		InvokeRepeating("Sonar",20,20);
+  	}
+  	
+  	public void scoreReported( bool success ) {
+	}
+}
