@@ -1,0 +1,8 @@
+/// <summary>
+/// Where ImageStretch places a plane vertically.
+/// </summary>
+public enum ImageAlignmentEnum {
+	Center,
+	Top,
+	Bottom
+}
