@@ -29,4 +29,31 @@ public class Rules {
 		Assert.Equal(0, Collector.GetTimeRemain());
 		Assert.Equal(5, PlayerPrefs.GetInt("collector"));
 	}
+
+	[Fact]
+	public void APaidStoreAnswerAddsThePack() {
+		Fresh();
+		Launch();
+		StoreControl.paid = true;
+		Run("touch buy", "touch compra100", "wait 1.1");
+		Assert.Equal(105, PlayerPrefs.GetInt("collector"));
+	}
+
+	[Fact]
+	public void ShieldStopsObstaclesButNotLava() {
+		Fresh();
+		Launch();
+		GameObject sub = StartRun();
+		Spawn(5, sub.transform.position);
+		Run("wait 0.1");
+		Assert.True(Submarine.inmune);
+		Assert.Equal(sub.transform.position.y, Obj("escudo").transform.position.y, 1);
+		Spawn(0, sub.transform.position);
+		Assert.DoesNotContain("sound: explosion", Run("wait 0.2"));
+		GameObject volcano = Spawn(9, sub.transform.position);
+		sub.transform.position = new Vector3(-50, -100, 0);
+		Run("wait 0.1");
+		((Volcan)volcano.GetComponent(typeof(Volcan))).Lava();
+		Assert.Contains("sound: explosion", Run("wait 0.1"));
+	}
 }
