@@ -24,7 +24,7 @@ public static class Levels {
 		}
 
 		Obj("xPos", -620, -320, null);
-		Transform upY = Obj("UpYPos", 0, 250, null).transform, downY = Obj("DownYPos", 0, -250, null).transform;
+		Transform upY = Obj("UpYPos", 0, 290, null).transform, downY = Obj("DownYPos", 0, -290, null).transform;
 		LevelManager caves = Add<LevelManager>(Obj("LevelManager", 0, 0, null));
 		for (int i = 1; i <= 3; i++) {
 			GameObject plane = Obj("background" + i, 0, 0, null);
@@ -35,9 +35,11 @@ public static class Levels {
 			Set(caves, "background" + i, plane);
 			Set(caves, "imageBackground" + i, Art("cave" + i));
 		}
-		caves.colliderUp = Box(Obj("colliderUp", 0, 340, null), 4000, 40);
-		caves.colliderUpCave = Box(Obj("colliderUpCave", 0, 260, null), 4000, 40);
-		Box(Obj("floor", 0, -340, null), 4000, 40).tag = "obstacleDown";
+		// Thick slabs, so that whatever is inside them is pushed back into the water: the sea ends at
+		// y 320, the cave's roof at 240, the floor at -320.
+		caves.colliderUp = Box(Obj("colliderUp", 0, 520, null), 4000, 400);
+		caves.colliderUpCave = Box(Obj("colliderUpCave", 0, 440, null), 4000, 400);
+		Box(Obj("floor", 0, -520, null), 4000, 400).tag = "obstacleDown";
 		caves.caveEntrance = Template(Scroller("caveEntrance", 700, 200));
 
 		GameObject menuObject = Obj("Menu", 0, 0, null);
