@@ -97,6 +97,29 @@ public class Jobs {
 	}
 
 	[Fact]
+	public void StarsCountBombsClearObstaclesAndObstaclesExplode() {
+		Fresh();
+		Launch();
+		GameObject sub = StartRun();
+		Spawn(3, sub.transform.position);
+		Assert.Contains("sound: star", Run("wait 0.1"));
+		Assert.Equal("STARS: 1", Text("Stars"));
+		Submarine.stars = 99;
+		Spawn(3, sub.transform.position);
+		Run("wait 0.1");
+		Assert.Equal(5, PlayerPrefs.GetInt("collector"));
+		GameObject far = Spawn(0, new Vector3(300, -200, 0));
+		Spawn(4, sub.transform.position);
+		Run("wait 0.1");
+		Assert.DoesNotContain(far, Engine.level);
+		Assert.Contains(Engine.level, g => g.name == "explosion(Clone)");
+		Spawn(0, sub.transform.position);
+		Assert.Contains("sound: explosion", Run("wait 0.1"));
+		Assert.Equal("wreck", Sprite("submarine1(Clone)"));
+		Assert.Null(sub.collider);
+	}
+
+	[Fact]
 	public void GameOverComesAfterTheBlastAndKeepsOnlyHigherRecords() {
 		Fresh();
 		PlayerPrefs.SetInt("recordS", 1000);
@@ -112,6 +135,27 @@ public class Jobs {
 		Assert.Equal(1000, PlayerPrefs.GetInt("recordS"));
 		Assert.Contains("level 1 loaded", Run("touch menu"));
 		Assert.Equal(1, Time.timeScale);
+	}
+
+	[Fact]
+	public void CavesSwitchBackgroundsCollidersAndSpeedAtEachFiftyMetres() {
+		Fresh();
+		Launch();
+		StartRun();
+		ShiftTexture scroll = (ShiftTexture)Obj("background1").GetComponent(typeof(ShiftTexture));
+		Submarine.depth = 50.2f;
+		Run("wait 7.5");
+		Assert.Equal("cave1", Obj("background1").renderer.material.mainTexture.name);
+		Assert.False(Obj("colliderUp").active);
+		Assert.True(Obj("colliderUpCave").active);
+		Assert.Equal(0.03f, scroll.damping, 4);
+		Run("wait 2");
+		Submarine.depth = 100.2f;
+		Run("wait 7.5");
+		Assert.Equal("sea1", Obj("background1").renderer.material.mainTexture.name);
+		Assert.True(Obj("colliderUp").active);
+		Assert.False(Obj("colliderUpCave").active);
+		Assert.Equal(0.045f, scroll.damping, 4);
 	}
 
 	[Fact]
@@ -193,6 +237,19 @@ public class Jobs {
 		Vector3 scale = Obj("background1").transform.localScale;
 		Assert.Equal(113.6f, scale.x, 3);
 		Assert.Equal(64, scale.y, 3);
+	}
+
+	[Fact]
+	public void StartAreaScrollsOffOnceARunStartsAndGoesOutOfView() {
+		Fresh();
+		Launch();
+		GameObject area = Obj("StartArea");
+		StartRun();
+		float x = area.transform.position.x;
+		Run("wait 1");
+		Assert.True(area.transform.position.x < x);
+		Run("wait 6");
+		Assert.DoesNotContain(area, Engine.level);
 	}
 
 	[Fact]

@@ -56,4 +56,18 @@ public class Rules {
 		((Volcan)volcano.GetComponent(typeof(Volcan))).Lava();
 		Assert.Contains("sound: explosion", Run("wait 0.1"));
 	}
+
+	[Fact]
+	public void ANewRunStartsFromTheSurfaceWithNoStarsAndNoShield() {
+		Fresh();
+		Launch();
+		StartRun();
+		Submarine.stars = 7;
+		Submarine.inmune = true;
+		Run("hold", "wait 12.1", "touch menu", "release");
+		StartRun();
+		Assert.Equal("DEPTH: 0 M", Text("Depth"));
+		Assert.Equal("STARS: 0", Text("Stars"));
+		Assert.False(Submarine.inmune);
+	}
 }

@@ -6,8 +6,8 @@ public class StartAreaMovement : MonoBehaviour {
 	
 	public void Update() {
 	
-		// Stays still until the menu sets go, then scrolls at speed units per second.
-		if ( MenuControlAndroid.go ){
+		// Stays still until either menu sets go, then scrolls at speed units per second.
+		if ( MenuControlAndroid.go || MenuControl.go ){
 			transform.Translate (Time.deltaTime * speed, 0, 0); 
 		}
 	}

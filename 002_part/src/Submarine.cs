@@ -165,6 +165,10 @@ public class Submarine : MonoBehaviour {
 	}
 
 	public void Main() {
+		// A new run starts from the surface, with no stars and no shield.
+		depth = 0.0f;
+		stars = 0;
+		inmune = false;
 		// After 20 seconds the sonar pings every 20 seconds.
 		InvokeRepeating("Sonar",20,20);
   	}
