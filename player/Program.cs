@@ -7,14 +7,17 @@ using UnityEngine;
 
 public static class Program {
 	public static void Main(string[] args) {
-		Start(args.Contains("android"));
+		Console.Write(Start(args.Contains("android")));
 		for (string line; (line = Console.ReadLine()) != null && line.Trim() != "quit"; ) Console.Write(Run(line));
 	}
 
-	public static void Start(bool android) {
+	/// <summary>Loads level 0 and answers what its scripts' start wrote to the log.</summary>
+	public static string Start(bool android) {
 		Levels.android = android;
 		Engine.build = Levels.Build;
+		Engine.log.Clear();
 		Engine.Load(0);
+		return string.Concat(Engine.log.Select(line => line + "\n"));
 	}
 
 	public static string Run(string command) {
@@ -25,7 +28,8 @@ public static class Program {
 		int seen = Engine.log.Count;
 		switch (word.Length > 0 ? word[0] : "") {
 		case "": break;
-		case "touch": Finger(arg, TouchPhase.Began); Finger(arg, TouchPhase.Ended); break;
+		// A third frame, with the finger off, draws what the touch opened.
+		case "touch": Finger(arg, TouchPhase.Began); Finger(arg, TouchPhase.Ended); Engine.Frame(); break;
 		case "hold": Input.mouseButton = true; break;
 		case "release": Input.mouseButton = false; break;
 		case "tilt": Input.acceleration = new Vector3(0, number, 0); break;

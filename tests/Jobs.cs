@@ -9,9 +9,9 @@ public class Jobs {
 	public void LoadingSetsUpTheBannerAndLoadsTheGame() {
 		Fresh();
 		Collector.visible = true;
-		Program.Start(false);
-		Assert.Contains("ad banner: BOTTOM CENTER_HORIZONTAL", Run("wait 2.9"));
+		Assert.Contains("ad banner: BOTTOM CENTER_HORIZONTAL", Program.Start(false));
 		Assert.False(Collector.visible);
+		Run("wait 2.9");
 		Assert.Equal(0, Application.loadedLevel);
 		Assert.Contains("level 1 loaded", Run("wait 0.2"));
 		Assert.Equal(1, Application.loadedLevel);

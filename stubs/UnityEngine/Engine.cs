@@ -35,6 +35,7 @@ namespace UnityEngine {
 			contacts.Clear();
 			Application.loadedLevel = n;
 			build(n);
+			Begin();
 		}
 
 		public static List<GameObject> Live() {
@@ -50,17 +51,7 @@ namespace UnityEngine {
 			frame++;
 			Time.deltaTime = Time.timeScale / 30;
 			Time.time += Time.deltaTime;
-			foreach (MonoBehaviour b in Behaviours())
-				if (!b.awoken && Alive(b)) {
-					b.awoken = true;
-					Call(b, "Awake");
-				}
-			foreach (MonoBehaviour b in Behaviours())
-				if (!b.started && b.enabled && Alive(b)) {
-					b.started = true;
-					Call(b, "Start");
-					Call(b, "Main");
-				}
+			Begin();
 			for (fixedTime += Time.deltaTime; fixedTime >= 0.02f; fixedTime -= 0.02f) {
 				Each("FixedUpdate");
 				Step(0.02f);
@@ -103,6 +94,22 @@ namespace UnityEngine {
 				nextLevel = -1;
 				Load(n);
 			}
+		}
+
+		/// <summary>Awake for the scripts of objects that are active for the first time, then Start and
+		/// Main (old Unity calls a script's Main like Start); at a level load and before each frame.</summary>
+		static void Begin() {
+			foreach (MonoBehaviour b in Behaviours())
+				if (!b.awoken && Alive(b)) {
+					b.awoken = true;
+					Call(b, "Awake");
+				}
+			foreach (MonoBehaviour b in Behaviours())
+				if (!b.started && b.enabled && Alive(b)) {
+					b.started = true;
+					Call(b, "Start");
+					Call(b, "Main");
+				}
 		}
 
 		static List<MonoBehaviour> Behaviours() {
