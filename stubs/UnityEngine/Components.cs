@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace UnityEngine {
 	public class Rigidbody : Component {
-		public float mass = 1;
+		internal float mass = 1;
 		public float drag;
 		internal Vector3 velocity, force;
 
