@@ -265,5 +265,18 @@ public class Jobs {
 		Run("wait 0.5");
 		Assert.Equal("button", Sprite("rankSprite"));
 		Assert.Equal(1, rank.transform.localScale.x, 3);
+		// The same finger then taps off every button: that lift is no release of this one.
+		Releases heard = (Releases)rank.AddComponent(typeof(Releases));
+		foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Ended }) {
+			Input.touches = new[] { new Touch { phase = phase, position = new Vector2(5, 5) } };
+			Engine.Frame();
+		}
+		Input.touches = new Touch[0];
+		Assert.Equal(0, heard.count);
+	}
+
+	class Releases : MonoBehaviour {
+		public int count;
+		void OnRelease(OnMouseEvents button) { count++; }
 	}
 }

@@ -55,6 +55,7 @@ public class OnMouseEvents : MonoBehaviour {
 				if ( buttonUp && touch.fingerId == touchID ) {
 					if ( CheckTouch( buttonDown, buttonUp, touch.position ) ) {
 						if ( buttonDown ) touchID = touch.fingerId;
+						else touchID = -1;
 					} else {
 						OnMouseUp();
 						touchID = -1;
@@ -146,7 +147,8 @@ public class OnMouseEvents : MonoBehaviour {
 		if ( activated ) {
 			pushed = true;
 			mouseDown = false;
-			touchPosition = Input.mousePosition;
+			// A touch release keeps the position CheckTouch stored; only a mouse release reads the mouse.
+			if ( Input.touchCount == 0 ) touchPosition = Input.mousePosition;
 			SendMessageUpwards( "OnButton", this, SendMessageOptions.DontRequireReceiver );
 			SetTexture( normalTexture );
 			scale = 1;
