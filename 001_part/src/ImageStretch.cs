@@ -34,7 +34,7 @@ public class ImageStretch : MonoBehaviour {
 	}
 	
 	private void SpriteUpdate() {
-		exPixelPerfectCamera d = sprite.renderCamera.GetComponent(typeof(exPixelPerfectCamera)) as exPixelPerfectCamera;
+		exPixelPerfectCamera pixelCamera = sprite.renderCamera.GetComponent(typeof(exPixelPerfectCamera)) as exPixelPerfectCamera;
 		
 		// Any mode but None turns on custom size, which relies on the enum value being named
 		// exactly "None".
@@ -43,16 +43,16 @@ public class ImageStretch : MonoBehaviour {
 		case ImageStretchEnum.FitWidth:
 			// Width is the camera height times the screen aspect, e.g. 640 * (1136/640) = 1136,
 			// rounded up.
-			sprite.width = Mathf.CeilToInt(d.height * ((float)Screen.width/Screen.height));
+			sprite.width = Mathf.CeilToInt(pixelCamera.height * ((float)Screen.width/Screen.height));
 			sprite.height = sprite.GetCurrentElement().trimRect.height;
 			break;
 		case ImageStretchEnum.FitHeight:
 			sprite.width = sprite.GetCurrentElement().trimRect.width;
-			sprite.height = d.height;
+			sprite.height = pixelCamera.height;
 			break;
 		case ImageStretchEnum.FitWidthAndHeight:
-			sprite.width = Mathf.CeilToInt(d.height * ((float)Screen.width/Screen.height));
-			sprite.height = d.height;
+			sprite.width = Mathf.CeilToInt(pixelCamera.height * ((float)Screen.width/Screen.height));
+			sprite.height = pixelCamera.height;
 			break;
 		}
 	}
@@ -64,7 +64,7 @@ public class ImageStretch : MonoBehaviour {
 		
 		Vector3 scale;
 		Vector3 pos;
-		Vector3 metryBounds = Camera.main.ViewportToWorldPoint(Vector3.one);
+		Vector3 viewCorner = Camera.main.ViewportToWorldPoint(Vector3.one);
 		// Extents are half sizes, and the plane's vertical size is its z extent. Dividing the
 		// top-right view corner by them gives the scale that fills the view when the camera is
 		// centred.
@@ -76,25 +76,25 @@ public class ImageStretch : MonoBehaviour {
 		if(texture != null) {
 			switch(mode) {
 			case ImageStretchEnum.FitWidth : {
-				var v = metryBounds.x / meshSize.x;
+				var v = viewCorner.x / meshSize.x;
 				var h = 0f;
 				if(maintainAspectRatio) {
 					// Scales are rounded up to whole numbers so the image never falls short of the
 					// edge.
 					h = Mathf.CeilToInt(v * ((float)texture.height/texture.width));
 				} else {
-					h = metryBounds.y / meshSize.z;
+					h = viewCorner.y / meshSize.z;
 					h = Mathf.CeilToInt(h * ((float)texture.height/Screen.height));
 				}
 				scale = new Vector3(v, h, 1);
 			} break;
 			case ImageStretchEnum.FitHeight: {
-				var h = metryBounds.y / meshSize.z;
+				var h = viewCorner.y / meshSize.z;
 				var w = 0f;
 				if(maintainAspectRatio) {
 					w = Mathf.CeilToInt(h * ((float)texture.width/texture.height));
 				} else {
-					w = metryBounds.x / meshSize.x;
+					w = viewCorner.x / meshSize.x;
 					w = Mathf.CeilToInt(w * ((float)texture.width/Screen.width));
 				}
 				scale = new Vector3(w, h, 1);
@@ -104,16 +104,16 @@ public class ImageStretch : MonoBehaviour {
 					var v = 0f;
 					var h = 0f;
 					// A view wider than tall fits width, otherwise height.
-					if(metryBounds.x > metryBounds.y) {
-						v = metryBounds.x / meshSize.x;
+					if(viewCorner.x > viewCorner.y) {
+						v = viewCorner.x / meshSize.x;
 						h = Mathf.CeilToInt(v * ((float)texture.height/texture.width));
 					} else {
-						h = metryBounds.y / meshSize.z;
+						h = viewCorner.y / meshSize.z;
 						v = Mathf.CeilToInt(h * ((float)texture.width/texture.height));
 					}
 					scale = new Vector3(v, h, 1);
 				} else {
-					scale = new Vector3(metryBounds.x/meshSize.x, metryBounds.y/meshSize.z, 1);
+					scale = new Vector3(viewCorner.x/meshSize.x, viewCorner.y/meshSize.z, 1);
 				}
 			} break;
 			}
@@ -135,10 +135,10 @@ public class ImageStretch : MonoBehaviour {
 		case ImageAlignmentEnum.Top:
 			// scale.y * meshSize.z is half the scaled height, so the top edge meets the top of the
 			// view.
-			pos.y = metryBounds.y - scale.y * meshSize.z;
+			pos.y = viewCorner.y - scale.y * meshSize.z;
 			break;
 		case ImageAlignmentEnum.Bottom:
-			pos.y = -metryBounds.y + scale.y * meshSize.z;
+			pos.y = -viewCorner.y + scale.y * meshSize.z;
 			break;
 		default:
 			pos.y = 0;

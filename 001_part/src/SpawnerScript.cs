@@ -5,7 +5,7 @@ public class SpawnerScript : MonoBehaviour
 
     public Transform[] obstaclePrefabs;
     public float spawnRate = 4;
-    private int obstaclePrefab;
+    private int obstacleIndex;
     private float nextTime;
     public Transform UpYPos;
     public Transform DownYPos;
@@ -20,7 +20,7 @@ public class SpawnerScript : MonoBehaviour
         if (nextTime < Time.time)
         {
 
-            SpawnEgg();
+            SpawnObstacle();
             nextTime = Time.time + spawnRate;
             // The interval shrinks 2% per spawn: 4 reaches the floor of 1 after about 69 spawns.
             spawnRate *= 0.98f;
@@ -30,21 +30,21 @@ public class SpawnerScript : MonoBehaviour
 
 
     }
-    void SpawnEgg()
+    void SpawnObstacle()
     {
         // The integer range excludes the maximum, so every array index is equally likely. Indices
         // above 10 spawn nothing.
-        obstaclePrefab = Random.Range(0, obstaclePrefabs.Length);
+        obstacleIndex = Random.Range(0, obstaclePrefabs.Length);
           
         // The random height is added to the spawner's own position, so the markers' world y acts
         // as an offset.
-        float tempPosition = Random.Range(UpYPos.position.y, DownYPos.position.y);
+        float randomHeight = Random.Range(UpYPos.position.y, DownYPos.position.y);
       
 
-        Vector3 thisPosition = this.transform.position + new Vector3(0, tempPosition, 0);
+        Vector3 thisPosition = this.transform.position + new Vector3(0, randomHeight, 0);
     
      
-        switch (obstaclePrefab)
+        switch (obstacleIndex)
         {
             case 0:
                 Instantiate(obstaclePrefabs[0], thisPosition, Quaternion.identity);

@@ -15,7 +15,7 @@ public class LevelManager : MonoBehaviour {
 	private Texture imageBackground2original2;
 	private Texture imageBackground3original3;
 	
-	private bool flag;
+	private bool entranceSpawned;
 	private bool clonado;
 	private bool restart;
 	/// <summary>
@@ -42,9 +42,9 @@ public class LevelManager : MonoBehaviour {
 	
 	public void Update () {
 	
-		// The one metre window plus flag creates exactly one cave entrance for each step.
-		if ( Submarine.depth > nextDepth && Submarine.depth < (nextDepth+1)  && !flag ){
-			flag = true;
+		// The one metre window plus entranceSpawned creates exactly one cave entrance for each step.
+		if ( Submarine.depth > nextDepth && Submarine.depth < (nextDepth+1)  && !entranceSpawned ){
+			entranceSpawned = true;
 			clone = (GameObject)Instantiate(caveEntrance, caveEntrance.transform.position, caveEntrance.transform.rotation);
 			clonado = true;
 		}
@@ -89,10 +89,10 @@ public class LevelManager : MonoBehaviour {
 			colliderUpCave.active = false;
 		}
 		
-		// flag stays set for 2 more seconds before the next entrance can appear.
+		// entranceSpawned stays set for 2 more seconds before the next entrance can appear.
 		yield return new WaitForSeconds (2);
 		
-		flag = false;
+		entranceSpawned = false;
 		restart = !restart;
 	}	
 }

@@ -79,7 +79,7 @@ public class OnMouseEvents : MonoBehaviour {
 	
 	public bool CheckTouch( bool buttonDown, bool buttonUp, Vector2 position ) {
 		
-		bool descr = false;
+		bool touched = false;
 		if ( buttonDown || buttonUp ) {
 			// Falls back to the main camera when there is no child sprite to supply a render
 			// camera.
@@ -89,7 +89,7 @@ public class OnMouseEvents : MonoBehaviour {
 			RaycastHit hit;
 			// Rays only count hits within 1100 units of the camera.
 			if ( collider.Raycast( ray , out hit , 1100 ) ) {
-				descr = true;
+				touched = true;
 				if ( buttonUp ) {
 					touchPosition = position;
 					OnMouseUpAsButton();
@@ -100,7 +100,7 @@ public class OnMouseEvents : MonoBehaviour {
 			// button.
 			if ( buttonUp ) SetTexture( normalTexture );
 		}
-		return descr;
+		return touched;
 	}
 
 	public void LateUpdate() {

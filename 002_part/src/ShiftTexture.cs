@@ -8,8 +8,8 @@ public class ShiftTexture : MonoBehaviour {
     private Material mat;
 
     public void Start() {
-        Renderer mesh = (Renderer)GetComponent(typeof(Renderer));
-        mat = mesh.material;
+        Renderer meshRenderer = (Renderer)GetComponent(typeof(Renderer));
+        mat = meshRenderer.material;
     }
 
     public void Update() {

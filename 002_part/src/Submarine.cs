@@ -23,8 +23,8 @@ public class Submarine : MonoBehaviour {
 	public static int stars = 0;
 	
 	//flags
-	 private bool flag;
-	 private bool flag2;
+	 private bool thrusting;
+	 private bool wreckExploded;
 	 
 	 //Powers
 	 public GameObject ExplosionObstacle;
@@ -48,17 +48,17 @@ public class Submarine : MonoBehaviour {
 				if(Input.GetMouseButton(0)){
 					rigidbody.AddForce(Vector3.up *-forceDown);
 					propulsor.particleEmitter.emit=true;
-					// flag makes the engine volume get set only when thrust starts, not on every
+					// thrusting makes the engine volume get set only when thrust starts, not on every
 					// physics step.
-					if(!flag){
+					if(!thrusting){
 						propulsor.audio.volume=1;
-						flag=true;
+						thrusting=true;
 					}
 				}else{
 					rigidbody.AddForce(Vector3.up *forceUp);
 					propulsor.particleEmitter.emit=false;
 					propulsor.audio.volume=0;
-					flag=false;
+					thrusting=false;
 				}
 		}
 	}
@@ -66,13 +66,13 @@ public class Submarine : MonoBehaviour {
 	public void Update(){
 		if(explotado){
 			transform.Translate (0,Time.deltaTime * -speedDestroy,0); 
-			// flag2 lets the sinking wreck explode only once, when it drops below DownYPos.
-			if(transform.position.y < DownYPos.position.y && !flag2){
+			// wreckExploded lets the sinking wreck explode only once, when it drops below DownYPos.
+			if(transform.position.y < DownYPos.position.y && !wreckExploded){
 				Instantiate(ExplosionObstacle, transform.position, transform.rotation );
 				
 				audio.PlayOneShot (explosionSound);
 				
-				flag2=true;
+				wreckExploded=true;
 			}
 		}
 		// Depth keeps rising even after the explosion, until the scene changes.
@@ -130,12 +130,12 @@ public class Submarine : MonoBehaviour {
 		GameObject[] obstacles;
 		   
 		obstacles = GameObject.FindGameObjectsWithTag ("obstacle");
-		foreach ( GameObject ua in obstacles ) {
+		foreach ( GameObject obstacle in obstacles ) {
 		
 		// Every obstacle-tagged object in the scene explodes, not only the ones on screen.
-		Instantiate(ExplosionObstacle, ua.transform.position, ua.transform.rotation );
+		Instantiate(ExplosionObstacle, obstacle.transform.position, obstacle.transform.rotation );
 		
-		Destroy(ua);
+		Destroy(obstacle);
 		}
 	}
 	
