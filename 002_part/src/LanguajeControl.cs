@@ -17,7 +17,7 @@ public class LanguajeControl : MonoBehaviour {
 	public void Awake() {
 		
 		// The enum name is kept as a string, such as "Spanish", for the switch in Start.
-		idioma= UnityEngine.Application.systemLanguage.ToString();
+		idioma= Application.systemLanguage.ToString();
 
 		font = GetComponent(typeof(exSpriteFont)) as exSpriteFont;//Solo tomo el componente		
 	}
