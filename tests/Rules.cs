@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static Game;
 
-/// <summary>The rules that the jobs rest on.</summary>
+/// <summary>The rules that play rests on: the wallet, the store's answer, the shield and a new run.</summary>
 public class Rules {
 	[Fact]
 	public void CollectorStartsWithFiveAndSpendsOnlyWhatItHolds() {

@@ -3,8 +3,8 @@ using UnityEngine;
 using Xunit;
 using static Game;
 
-/// <summary>One test a job of the game, played through the host.</summary>
-public class Jobs {
+/// <summary>Each part of the game, played through the host as a player plays it.</summary>
+public class Gameplay {
 	[Fact]
 	public void LoadingSetsUpTheBannerAndLoadsTheGame() {
 		Fresh();
